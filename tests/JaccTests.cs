@@ -36,11 +36,11 @@ public class JaccTests {
 	}
 
 	[Theory]
-	[InlineData("Foo.grm", "-zz")]
-	[InlineData("Foo.grm", "-p")]
-	[InlineData("Foo.grm", "Bar.grm")]
-	public void BadCommandLineIsReportedByName(string first, string second) {
-		Assert.Contains(" " + second + "\n", Run(first, second));
+	[InlineData("-zz")]
+	[InlineData("-p")]
+	[InlineData("Bar.grm")]
+	public void BadWordAfterTheGrammarIsReported(string word) {
+		Assert.Contains(" " + word + "\n", Run("Foo.grm", word));
 		Assert.Empty(Generated());
 	}
 
