@@ -19,8 +19,7 @@ public class Jacc : Command {
 		// define options
 		Command.DefineOption("p", Options.ParserPrefix,
             "parser name (default: grammar=\"Foo.grm\" => parser=\"Foo" + Options.ParserPrefix + ".cs\")");
-		// The default is the current Options value as text and is parsed back with int.Parse, so a
-		// non-numeric value given by the user throws an uncaught FormatException.
+		// The default is the current Options value as text and is parsed back with int.Parse.
 		Command.DefineOption("v", Options.Verbosity.ToString(),
             "information verbosity (number between 0 and 4)");
 		Command.DefineOption("m", Options.InitMethodSize.ToString(), 
@@ -62,10 +61,17 @@ public class Jacc : Command {
 				Options.GrammarSuffix = suffix;
 			}
 			Options.ParserPrefix = parserName;
-			Options.Verbosity = int.Parse(Command.GetOption("v"));
-			Options.InitMethodSize = int.Parse(Command.GetOption("m"));
-			Options.TrailHistory = int.Parse(Command.GetOption("trail"));
-			Options.ChoiceHistory = int.Parse(Command.GetOption("choices"));
+			try {
+				Options.Verbosity = int.Parse(Command.GetOption("v"));
+				Options.InitMethodSize = int.Parse(Command.GetOption("m"));
+				Options.TrailHistory = int.Parse(Command.GetOption("trail"));
+				Options.ChoiceHistory = int.Parse(Command.GetOption("choices"));
+			}
+			catch (Exception) {
+				Console.Error.WriteLine("*** -v, -m, -trail and -choices take a number");
+				Command.PrintHelp(Console.Error);
+				Environment.Exit(1);
+			}
 			Options.ResolveRRsWithPrecedence = Command.OptionIsPresent("rrp");
 			Options.AllowChoiceActions = Command.OptionIsPresent("amb");
 			Options.DocOnly = Command.OptionIsPresent("doc");

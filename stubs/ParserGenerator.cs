@@ -27,7 +27,7 @@ namespace Ilog.Language.Syntax {
 			args.Add(Path.GetRelativePath(".", Options.GrammarPrefix + Options.GrammarSuffix));
 			Console.SetOut(Options.Verbosity > 0 ? Options.Out : TextWriter.Null);
 			Console.SetError(Options.Error);
-			typeof(QUT.GPGen.CharacterUtilities).Assembly.EntryPoint.Invoke(null, new object[] { args.ToArray() });
+			Environment.ExitCode = (int)typeof(QUT.GPGen.CharacterUtilities).Assembly.EntryPoint.Invoke(null, new object[] { args.ToArray() });
 			if (noParser) {
 				File.Delete(parser);
 				if (!hadRuntime) {

@@ -69,7 +69,7 @@ public class JaccTests {
 		Run("-v", "2", "-o", "log", "-e", "errors", "Foo.grm");
 		Assert.Contains("FooParser.cs", Read("log"));
 		Assert.Contains("expr -> expr, '+', expr", Read("errors"));
-		Run("-e", "errors", "Nope.grm");
+		Assert.StartsWith("1 ", Run("-e", "errors", "Nope.grm"));
 		Assert.Contains("<Nope.grm> not found", Read("errors"));
 		Assert.StartsWith("1 ", Run("-o", "no/log", "Foo.grm"));
 	}
